@@ -1,0 +1,32 @@
+public class AppInterstialAd
+{
+    public static void LoadAd(int viewId)
+    {
+        if (PlatformUtils.IsAdFreeUser() || PlatformUtils.CheckVIP() || PlatformUtils.IsSuperiorBundleUnlocked())
+            return;
+
+        AndroidAdBridge.Instance.LoadAd(viewId);
+    }
+    public static void ShowAd(int viewId)
+    {
+        if (PlatformUtils.IsAdFreeUser() || PlatformUtils.CheckVIP() || PlatformUtils.IsSuperiorBundleUnlocked())
+            return;
+
+        AndroidAdBridge.Instance.ShowAd(viewId);
+    }
+    public static bool isAdLoaded(int viewId)
+    {
+        if (PlatformUtils.IsAdFreeUser() || PlatformUtils.CheckVIP() || PlatformUtils.IsSuperiorBundleUnlocked())
+            return false;
+
+        return AndroidAdBridge.Instance.IsAdLoaded(viewId);
+    }
+
+    public static bool isAdLoadedWhenShow(int viewId)
+    {
+        if (PlatformUtils.IsAdFreeUser() || PlatformUtils.CheckVIP() || PlatformUtils.IsSuperiorBundleUnlocked())
+            return false;
+
+        return AndroidAdBridge.Instance.IsAdLoadedWhenShow(viewId);
+    }
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+using BezierSolutions;
+using UnityEngine.UI;
+using DarkTonic.MasterAudio;
+using DG.Tweening;
+using Shapes2D;
+using Water2D_ClipperLib;
+using Polygon2DTriangulation;
+using TMPro;
+
+
+/// <summary>
+/// Idle is 0, so an unset GameType field reads as Idle.
+/// </summary>
+public enum GameType {
+    Idle,
+    Puzzle
+}
