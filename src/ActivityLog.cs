@@ -2,7 +2,6 @@ using LitJson;
 
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.SocialPlatforms;
 using DG.Tweening;
 
 public class ActivityLog : MonoBehaviour

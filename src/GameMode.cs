@@ -1,12 +1,9 @@
 using UnityEngine;
-using BezierSolutions;
 using UnityEngine.UI;
-using DarkTonic.MasterAudio;
 using DG.Tweening;
 using Shapes2D;
 using Water2D_ClipperLib;
 using Polygon2DTriangulation;
-using TMPro;
 
 
 /// <summary>

@@ -1,4 +1,3 @@
-using Lean.Common;
 using Lean.Touch;
 using UnityEngine;
 

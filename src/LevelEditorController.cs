@@ -518,6 +518,7 @@ public partial class LevelEditorController : MonoBehaviour, IBeginDragHandler, I
         //处理点击空白
         if (currentState == StateType.Edit)
         {
+            DragCamera();
             int fingerId = 0;
             // Only single-finger touches that have just begun count as clicks; multi-touch is
             // ignored.

@@ -80,6 +80,8 @@ public class PlayHUD: MonoBehaviour
         Reset();
 
         Time.timeScale = 0;
+        StopCoroutine("TimeScaleCtrl");
+        isRuning = false;
         Pause();
 
         ShowLine();
@@ -99,6 +101,8 @@ public class PlayHUD: MonoBehaviour
         LevelEditorController.Instance.currentState = StateType.Play;
         // Play mode is entered with time still frozen.
         Time.timeScale = 0;
+        if (!isRuning)
+            StartCoroutine("TimeScaleCtrl");
         Playing();
 
         // The layout is saved before Init is dispatched, so it records the edited state rather
@@ -114,6 +118,8 @@ public class PlayHUD: MonoBehaviour
     {
         Reset();
         Time.timeScale = 0;
+        if (!isRuning)
+            StartCoroutine("TimeScaleCtrl");
         NotShowLine();
         EventDispatcher.DispatchEvent(AppEventType.Init);
     }
@@ -154,6 +160,7 @@ public class PlayHUD: MonoBehaviour
                         Input.GetTouch(touch.fingerId).phase == TouchPhase.Canceled && !EventSystem.current.IsPointerOverGameObject(touch.fingerId))
                     {
                         Time.timeScale = 1;
+                        EventDispatcher.DispatchEvent(AppEventType.WAKE_UP_GAME);
                         Debug.Log("finger id is: " + touch.fingerId);
                         StopCoroutine("TimeScaleCtrl");
                         isRuning = false;
@@ -241,6 +248,8 @@ public class PlayHUD: MonoBehaviour
         Reset();
 
         Time.timeScale = 0;
+        StopCoroutine("TimeScaleCtrl");
+        isRuning = false;
         Pause();
 
         ShowLine();

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Marks the ball prefab.
+/// </summary>
+public class Ball : MonoBehaviour
+{
+}

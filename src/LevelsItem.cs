@@ -1,0 +1,7 @@
+/// <summary>
+/// One level of LevelConfig; LitJson maps the JSON key to the property name.
+/// </summary>
+public class LevelsItem
+{
+    public int id { get; set; }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Marks the target prefab.
+/// </summary>
+public class Targeter : MonoBehaviour
+{
+}
