@@ -38,7 +38,7 @@ public static class TouchScript
                 Gesture(frames, t =>
                 {
                     float angle = F(3) * t * Mathf.Deg2Rad;
-                    var arm = new Vector2(Mathf.Cos(angle), Mathf.Sin(angle)) * 60;
+                    var arm = new Vector2(Mathf.Cos(angle), Mathf.Sin(angle)) * 40;
                     return new[] { new Vector2(F(1), F(2)) - arm, new Vector2(F(1), F(2)) + arm };
                 });
                 break;

@@ -30,6 +30,8 @@ namespace Lean.Touch
         {
             if (updatedFrame == Time.frameCount)
                 return fingers;
+            if (Time.frameCount < updatedFrame)
+                fingers.Clear();
             updatedFrame = Time.frameCount;
             fingers.RemoveAll(f => f.Up);
             foreach (LeanFinger f in fingers)

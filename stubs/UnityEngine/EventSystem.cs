@@ -43,7 +43,11 @@ namespace UnityEngine.EventSystems
 
         private static readonly Dictionary<int, PointerEventData> pointers = new Dictionary<int, PointerEventData>();
 
-        private void Awake() => current = this;
+        private void Awake()
+        {
+            current = this;
+            pointers.Clear();
+        }
 
         public bool IsPointerOverGameObject() => IsPointerOverGameObject(-1);
 

@@ -35,5 +35,7 @@ static class Editor
     public static GameObject Shape(string name) =>
         Enumerable.Range(0, Controller.shapeRoot.childCount).Select(i => Controller.shapeRoot.GetChild(i).gameObject).FirstOrDefault(g => g.name == name);
 
+    public static Vector3 World(float x, float y) => new Vector3((x - 960) / 108, (y - 540) / 108, 0);
+
     public static GameObject Ui(string path) => Controller.transform.Find(path).gameObject;
 }

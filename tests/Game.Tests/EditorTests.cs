@@ -1,8 +1,27 @@
+using System.IO;
+using System.Linq;
+using Lean.Touch;
+using Reg;
 using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
 
+/// <summary>The editor's jobs, played through the start's scene and touch script (screen 1920 x 1080, 108 pixels a unit).</summary>
 public class EditorTests
 {
+    const string Mode = "tap 350 235", Kind = "tap 350 115", Gravity = "tap 700 175", Move = "tap 870 175", Rotate = "tap 1040 175";
+    const string Danger = "tap 1400 175", Interval = "tap 1570 175", Done = "tap 960 440", Play = "tap 1635 1020", Edit = "tap 1465 1020";
+
+    /// <summary>Drags palette item number index of the current tab to the screen point and returns the new shape.</summary>
+    static GameObject Place(int index, float x = 960, float y = 700)
+    {
+        Editor.Run($"drag {75 + 170 * index} 125 {x} {y}");
+        return Editor.Controller.selectedShape.gameObject;
+    }
+
+    static Text Label(string path) => Editor.Ui(path).GetComponentInChildren<Text>();
+
     [Fact]
     public void NewLevelOpensWithPaletteBallAndTarget()
     {
@@ -17,5 +36,177 @@ public class EditorTests
         Assert.Equal(new Vector3(3, 3, 0), Editor.Shape("Target(Clone)").transform.position);
         Assert.Equal(StateType.Edit, Editor.Controller.currentState);
         Assert.Equal(0, Time.timeScale);
+    }
+
+    [Fact]
+    public void SavedLevelOpensAsSavedAndAMissingOneLeavesTheBoardEmpty()
+    {
+        Editor.Open();
+        var spring = Place(4, 960, 800);
+        spring.transform.localEulerAngles = new Vector3(0, 0, 30);
+        Editor.Run("tap 960 800", Mode, Move, "tap 1260 540", Done, Kind, Danger, Play);
+        string folder = Editor.Folder;
+        Directory.CreateDirectory(Path.Combine(folder, "Draft"));
+        File.Copy(Path.Combine(folder, "level0.json"), Path.Combine(folder, "Draft", "level3.json"));
+
+        Editor.Open(ELevelType.Draft, 3, folder);
+        var saved = Editor.Shape("Spring");
+        Assert.Equal(Editor.World(960, 800), saved.transform.position);
+        Assert.Equal(30, saved.transform.eulerAngles.z, 3);
+        Assert.Equal("Danger", saved.tag);
+        Assert.Equal(RigidbodyType2D.Kinematic, saved.GetComponent<Rigidbody2D>().bodyType);
+        Assert.Equal(2, saved.transform.Find("Square").GetComponent<SpriteRenderer>().size.x);
+        Assert.Equal(5, saved.GetComponent<CustomTranslate>().speedLevel);
+        Assert.NotNull(saved.transform.Find("MoveTrack"));
+        Assert.Contains(saved.GetComponent<ShapeController>(), Editor.Controller.generatedShapes);
+        Assert.NotNull(Editor.Shape("Ball"));
+
+        Editor.Open(ELevelType.Draft, 9, folder);
+        Assert.Equal(0, Editor.Controller.shapeRoot.childCount);
+        Assert.Equal(StateType.Edit, Editor.Controller.currentState);
+    }
+
+    [Fact]
+    public void TappingATabShowsItsPanel()
+    {
+        Editor.Open();
+        var panels = Editor.Ui("EditPanel/Palette/Viewport/TabPanels").transform;
+        var tabs = Editor.Ui("EditPanel/Palette/TabButtons").transform;
+        var selecting = Editor.Controller.spriteSelecting;
+        Editor.Run("tap 250 300");
+        Assert.False(panels.GetChild(0).gameObject.activeSelf);
+        Assert.True(panels.GetChild(1).gameObject.activeSelf);
+        Assert.Equal(selecting, tabs.GetChild(1).GetComponent<Image>().sprite);
+        Assert.Equal(Editor.Controller.spriteUnselecting, tabs.GetChild(0).GetComponent<Image>().sprite);
+    }
+
+    [Fact]
+    public void ThePaletteScrollsAndSpringsBack()
+    {
+        Editor.Open();
+        var panel = (RectTransform)Editor.Ui("EditPanel/Palette/Viewport/TabPanels").transform.GetChild(0);
+        Editor.Run("drag 755 125 555 125 10", "wait 30");
+        Assert.Equal(900 - panel.rect.width, panel.anchoredPosition.x, 1);
+        Editor.Run("drag 600 125 900 125 10", "wait 30");
+        Assert.Equal(0, panel.anchoredPosition.x, 1);
+        Assert.Equal(2, Editor.Controller.shapeRoot.childCount);
+    }
+
+    [Fact]
+    public void DraggingAPaletteItemPlacesItSelectedAndSized()
+    {
+        Editor.Open();
+        var shape = Place(1, 960, 756);
+        Assert.Equal("AnchoredSquare", shape.name);
+        Assert.Equal(new Vector3(0, 2, 0), shape.transform.position);
+        Assert.Equal(Editor.Controller.shapeRoot, shape.transform.parent);
+        Assert.Contains(shape.GetComponent<ShapeController>(), Editor.Controller.generatedShapes);
+        Assert.NotNull(shape.GetComponent<ShapeController>().outline);
+        Assert.NotNull(shape.GetComponent<LeanSelectable>());
+        Assert.NotNull(shape.GetComponent<LeanTranslate>());
+        Assert.NotNull(shape.GetComponent<LeanRotate>());
+        Assert.NotNull(shape.GetComponent<LeanScaleAnchoredSquare>());
+        Assert.Equal(new Vector3(4, 0.5f, 0), shape.transform.Find("Square").localScale);
+    }
+
+    [Fact]
+    public void TappingAShapeSelectsItAndOpensItsPanel()
+    {
+        Editor.Open();
+        Editor.Run("tap 250 300");
+        var laser = Place(0, 700, 700);
+        var zone = Place(2, 1200, 700);
+        Editor.Run("tap 700 700");
+        var controller = laser.GetComponent<ShapeController>();
+        Assert.Equal(controller, Editor.Controller.selectedShape);
+        Assert.True(controller.outline.activeSelf);
+        Assert.False(zone.GetComponent<ShapeController>().outline.activeSelf);
+        Assert.Equal(controller.selectedSortingOrder[0], laser.GetComponentInChildren<SpriteRenderer>().sortingOrder);
+        Assert.True(Editor.Ui("EditPanel/UtilPanel/ModeNode").activeSelf);
+        Assert.False(Editor.Ui("EditPanel/UtilPanel/FunctionNode").activeSelf);
+
+        Editor.Run("tap 1200 700");
+        Assert.True(Editor.Ui("EditPanel/UtilPanel/FunctionNode/GravityButton").activeSelf);
+        Assert.False(Editor.Ui("EditPanel/UtilPanel/FunctionNode/ConveyerButton").activeSelf);
+        Assert.False(Editor.Ui("EditPanel/UtilPanel/ModeNode").activeSelf);
+
+        Editor.Run("tap 636 864");
+        Assert.Equal("Ball(Clone)", Editor.Controller.selectedShape.name);
+        Assert.False(Editor.Ui("EditPanel/UtilPanel").activeSelf);
+    }
+
+    [Fact]
+    public void DraggingAShapeMovesItAndLeavesItUnderShapeRoot()
+    {
+        Editor.Open();
+        var square = Place(0, 700, 700);
+        Editor.Run("drag 700 700 808 916");
+        Assert.Equal(Editor.World(808, 916), square.transform.position);
+        Assert.Equal(Editor.Controller.shapeRoot, square.transform.parent);
+    }
+
+    [Fact]
+    public void APinchResizesEachShapeWithItsOwnScaler()
+    {
+        Editor.Open();
+        Editor.Run("tap 250 300");
+        var zone = Place(2, 700, 700);
+        var conveyer = Place(1, 1200, 700);
+        Editor.Run("pinch 700 700 40 80");
+        Assert.Equal(2, zone.transform.localScale.x, 2);
+        Assert.Equal(1, zone.transform.localScale.y, 2);
+
+        Editor.Run("pinch 1200 700 40 88");
+        Assert.Equal(8, conveyer.GetComponent<SpriteRenderer>().size.x);
+        Assert.Equal(8, conveyer.GetComponent<ShapeController>().outline.GetComponent<SpriteRenderer>().size.x);
+    }
+
+    [Fact]
+    public void ATwistRotatesTheShape()
+    {
+        Editor.Open();
+        var square = Place(0, 700, 700);
+        Editor.Run("twist 700 700 45");
+        Assert.Equal(45, square.transform.eulerAngles.z, 1);
+    }
+
+    [Fact]
+    public void ReleasingAShapeOverTheBinDeletesIt()
+    {
+        Editor.Open();
+        var square = Place(0, 700, 700);
+        var bin = Editor.Ui("EditPanel/UtilPanel/Bin").transform;
+        for (int i = 0; i <= 20; i++)
+        {
+            Input.Press(0, Vector2.Lerp(new Vector2(700, 700), new Vector2(1760, 175), i / 20f));
+            Host.Frame();
+        }
+        Assert.Equal(new Vector3(1.2f, 1.2f, 0), bin.localScale);
+        Input.Release(0);
+        Host.Frame(2);
+        Assert.True(square == null);
+        Assert.DoesNotContain(Editor.Controller.generatedShapes, s => s == null);
+        Assert.Equal(Vector3.one, bin.localScale);
+    }
+
+    [Fact]
+    public void TappingTheEmptyBoardClearsTheSelection()
+    {
+        Editor.Open();
+        var square = Place(0, 700, 700);
+        Editor.Run("tap 700 700", "tap 1500 800");
+        Assert.Null(Editor.Controller.selectedShape);
+        Assert.False(square.GetComponent<ShapeController>().outline.activeSelf);
+        Assert.False(Editor.Ui("EditPanel/UtilPanel").activeSelf);
+        Assert.True(Editor.Ui("EditPanel/ShowPalette").activeSelf);
+    }
+
+    [Fact]
+    public void DraggingTheEmptyBoardPansTheCamera()
+    {
+        Editor.Open();
+        Editor.Run("drag 1500 800 1300 800");
+        Assert.True(Camera.main.transform.position.x < -1);
+        Assert.Equal(0, Camera.main.transform.position.y);
     }
 }
