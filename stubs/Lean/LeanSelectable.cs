@@ -3,11 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Events;
 
-// Some scalers also import the package's common namespace, which they use nothing from.
-namespace Lean.Common
-{
-}
-
 namespace Lean.Touch
 {
     /// <summary>
@@ -80,8 +75,10 @@ namespace Lean.Touch
 
         bool IsUnder(LeanFinger finger)
         {
+            // A collider belongs to the nearest body at or above it, as in 2D physics.
             RaycastHit2D hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(finger.ScreenPosition), Vector2.zero);
-            return hit.collider != null && hit.collider.GetComponentInParent<LeanSelectable>() == this;
+            Rigidbody2D body = hit.collider != null ? hit.collider.GetComponentInParent<Rigidbody2D>() : null;
+            return body != null && body.GetComponent<LeanSelectable>() == this;
         }
     }
 }

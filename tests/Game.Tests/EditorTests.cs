@@ -209,4 +209,167 @@ public class EditorTests
         Assert.True(Camera.main.transform.position.x < -1);
         Assert.Equal(0, Camera.main.transform.position.y);
     }
+
+    [Fact]
+    public void ModesSetTheBodyThePathAndTheRotation()
+    {
+        Editor.Open();
+        var square = Place(0, 700, 700);
+        var body = square.GetComponent<Rigidbody2D>();
+        Editor.Run("tap 700 700", Mode, Gravity);
+        Assert.Equal(RigidbodyType2D.Dynamic, body.bodyType);
+        Assert.Equal(1, body.gravityScale);
+        ColorUtility.TryParseHtmlString("#F6B37F", out var gravityColor);
+        Assert.Equal(gravityColor, square.GetComponent<SpriteRenderer>().color);
+        Assert.Equal("Gravity", Label("EditPanel/UtilPanel/ModeNode/ModeButton").text);
+
+        Editor.Run(Mode, Move, Done);
+        Assert.Equal(RigidbodyType2D.Kinematic, body.bodyType);
+        Assert.NotNull(square.transform.Find("MoveTrack"));
+        Editor.Run("drag 700 1024 900 1000");
+        var move = square.GetComponent<CustomTranslate>();
+        Assert.Equal(Editor.World(900, 1000).x, move.end.x, 3);
+        Assert.Equal(Editor.World(900, 1000).y, move.end.y, 3);
+        Assert.Equal(square.transform.position, move.start);
+
+        Editor.Run(Mode, Move, Mode, Rotate, Done);
+        Assert.Null(square.GetComponent<CustomTranslate>());
+        Assert.Null(square.transform.Find("MoveTrack"));
+        Assert.NotNull(square.GetComponent<RotateAnimation>());
+        Editor.Run(Mode, Rotate);
+        Assert.Null(square.GetComponent<RotateAnimation>());
+
+        Editor.Run("tap 1500 900", "tap 64 64", "tap 250 300");
+        var laser = Place(0, 1200, 700);
+        Editor.Run("tap 1200 700", Mode, Gravity);
+        Assert.Equal(Color.white, laser.GetComponentInChildren<SpriteRenderer>().color);
+    }
+
+    [Fact]
+    public void KindsSetTheTagAndTheInterval()
+    {
+        Editor.Open();
+        var square = Place(0, 700, 700);
+        Editor.Run("tap 700 700", Kind, Danger);
+        Assert.Equal("Danger", square.tag);
+        ColorUtility.TryParseHtmlString("#FD6D43", out var dangerColor);
+        Assert.Equal(dangerColor, square.GetComponent<SpriteRenderer>().color);
+        Editor.Run(Kind, Interval, Done);
+        Assert.NotNull(square.GetComponent<DangerChangeable>());
+        Assert.StartsWith("DangerInterval", Label("EditPanel/UtilPanel/ModeNode/KindButton").text);
+        Editor.Run(Kind, "tap 1230 175");
+        Assert.Equal("Untagged", square.tag);
+        Assert.Null(square.GetComponent<DangerChangeable>());
+    }
+
+    [Fact]
+    public void TheSpeedPanelHandsTheChosenSpeedToTheShape()
+    {
+        Editor.Open();
+        var square = Place(0, 700, 700);
+        Editor.Run("tap 700 700", Mode, Move);
+        Assert.Equal("Please set the Move speed", Editor.Ui("ValueSettingPanel/Title").GetComponent<Text>().text);
+        Assert.Equal(5, Editor.Ui("ValueSettingPanel/TxtValues").transform.childCount);
+        Editor.Run("tap 1360 540", Done);
+        Assert.Equal(5, square.GetComponent<CustomTranslate>().speedLevel);
+        Assert.Equal("Move 5", Label("EditPanel/UtilPanel/ModeNode/ModeButton").text);
+
+        Editor.Run(Mode, Move, Mode, Rotate, "tap 560 540", Done);
+        Assert.Equal(-3, square.GetComponent<RotateAnimation>().speedLevel);
+        Assert.Equal("Rotate -3", Label("EditPanel/UtilPanel/ModeNode/ModeButton").text);
+    }
+
+    [Fact]
+    public void FunctionButtonsFlipGravityAndSetConveyerAndCannon()
+    {
+        Editor.Open();
+        Editor.Run("tap 250 300");
+        var zone = Place(2, 700, 700);
+        var conveyer = Place(1, 1200, 700);
+        var cannon = Place(3, 1500, 900);
+        Editor.Run("tap 700 700", "tap 350 275");
+        Assert.Equal(-1, zone.GetComponent<GravityZone>().gravityScale);
+        Assert.Equal("UpGravity", Label("EditPanel/UtilPanel/FunctionNode/GravityButton").text);
+
+        Editor.Run("tap 1200 700", "tap 350 175", "tap 1360 540", Done);
+        Assert.Equal(3, conveyer.GetComponent<Conveyer>().speedLevel);
+        Assert.Equal("Rotate 3", Label("EditPanel/UtilPanel/FunctionNode/ConveyerButton").text);
+
+        Editor.Run("tap 1500 900", "tap 350 75", "tap 1360 540", Done);
+        Assert.Equal(5, cannon.GetComponent<Cannon>().speedLevel);
+        Assert.Equal("Frequency 5", Label("EditPanel/UtilPanel/FunctionNode/CannonButton").text);
+    }
+
+    [Fact]
+    public void PlaySavesAndRunsTimeOnceTheFingerLifts()
+    {
+        Editor.Open();
+        var square = Place(0, 700, 700);
+        Editor.Run("tap 700 700", Mode, Move, Done);
+        int wakes = 0;
+        EventDispatcher.AddEventListener<AppEvent>(AppEventType.WAKE_UP_GAME, e => wakes++);
+        Editor.Run(Play);
+        Assert.True(File.Exists(Path.Combine(Editor.Folder, "level0.json")));
+        Assert.True(File.Exists(Path.Combine(Editor.Folder, "level0.png")));
+        Assert.False(Editor.Ui("EditPanel").activeSelf);
+        Assert.Null(square.transform.Find("Outline"));
+        var start = square.transform.position;
+        Input.Press(0, new Vector2(1500, 900));
+        Host.Frame(10);
+        Assert.Equal(0, Time.timeScale);
+        Assert.Equal(start, square.transform.position);
+        Input.Release(0);
+        Host.Frame(10);
+        Assert.Equal(1, Time.timeScale);
+        Assert.Equal(1, wakes);
+        Assert.NotEqual(start, square.transform.position);
+    }
+
+    [Fact]
+    public void EditAndResetRebuildTheSavedLayout()
+    {
+        Editor.Open();
+        var square = Place(0, 700, 700);
+        Editor.Run("tap 700 700", Mode, Move, Done, Play, "tap 1500 900", "wait 20");
+        Editor.Run("tap 1805 1020");
+        var rebuilt = Editor.Shape("Square");
+        Assert.Equal(Editor.World(700, 700), rebuilt.transform.position);
+        Assert.False(rebuilt.transform.Find("MoveTrack").gameObject.activeSelf);
+        Assert.Equal(0, Time.timeScale);
+        Assert.Equal(StateType.Play, Editor.Controller.currentState);
+
+        Editor.Run("tap 1500 900", "wait 20", Edit);
+        rebuilt = Editor.Shape("Square");
+        Assert.Equal(StateType.Edit, Editor.Controller.currentState);
+        Assert.Equal(Editor.World(700, 700), rebuilt.transform.position);
+        Assert.True(rebuilt.transform.Find("MoveTrack").gameObject.activeSelf);
+        Assert.True(Editor.Ui("EditPanel").activeSelf);
+        Editor.Run("tap 1500 900", "wait 20");
+        Assert.Equal(0, Time.timeScale);
+        Assert.Equal(Editor.World(700, 700), rebuilt.transform.position);
+    }
+
+    [Fact]
+    public void ReturnLeavesTheEditor()
+    {
+        Editor.Open();
+        Editor.Run("tap 1295 1020");
+        Assert.Equal(Scenes.LevelSelectScene.ToString(), SceneManager.GetActiveScene().name);
+    }
+
+    [Fact]
+    public void AFirehydrantsGameOverTakesTheEditorBackToEditMode()
+    {
+        Editor.Open();
+        Editor.Run("tap 250 300");
+        Place(4, 1200, 700);
+        Editor.Run(Play, "tap 1500 900", "wait 150");
+        Assert.Equal(StateType.Play, Editor.Controller.currentState);
+        Assert.Equal("2", Editor.Shape("Firehydrant").GetComponentInChildren<Text>().text);
+        Editor.Run("wait 150");
+        Assert.Equal(StateType.Edit, Editor.Controller.currentState);
+        Assert.Equal(0, Time.timeScale);
+        Assert.True(Editor.Ui("EditPanel").activeSelf);
+        Assert.Equal(OverLineScr.RunType.Edit, MonoSingleton<OverLineScr>.Instance.runType);
+    }
 }
