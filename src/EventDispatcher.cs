@@ -3,8 +3,6 @@ using System.Collections.Generic;
 
 namespace Reg
 {
-    public delegate void AppEventListener<T>(T e) where T : AppEvent;
-
     /// <summary>
     /// Sends each event to the listeners registered for its type at the moment it is sent, so a
     /// listener may add or remove listeners meanwhile. A listener whose T the event is not is skipped.
