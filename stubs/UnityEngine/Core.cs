@@ -175,13 +175,7 @@ namespace UnityEngine
             foreach (var c in Host.coroutines.Where(c => c.owner == this && c.methodName == methodName))
                 c.done = true;
         }
-        public void StopAllCoroutines()
-        {
-            foreach (var c in Host.coroutines.Where(c => c.owner == this))
-                c.done = true;
-        }
         public void Invoke(string methodName, float time) => Host.invokes.Add((this, methodName, Time.time + time));
-        public void CancelInvoke() => Host.invokes.RemoveAll(i => i.owner == this);
     }
 
     /// <summary>Position, z rotation and scale relative to the parent; the world pose composes the parents'.</summary>
@@ -362,9 +356,7 @@ namespace UnityEngine
         public static Vector3 mousePosition => lastMouse;
         public static bool GetMouseButton(int button) => button == 0 && current.Length > 0 && current[0].phase != TouchPhase.Ended;
         public static bool GetMouseButtonDown(int button) => button == 0 && current.Length > 0 && current[0].phase == TouchPhase.Began;
-        public static bool GetMouseButtonUp(int button) => button == 0 && current.Length > 0 && current[0].phase == TouchPhase.Ended;
         public static bool GetKeyDown(KeyCode key) => keysNow.Contains(key);
-        public static bool GetKey(KeyCode key) => keysNow.Contains(key);
     }
 
     public static class Screen
@@ -383,8 +375,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Console.WriteLine(message);
-        public static void LogWarning(object message) => Console.WriteLine("Warning: " + message);
-        public static void LogError(object message) => Console.WriteLine("Error: " + message);
         public static void LogException(Exception e) => Console.WriteLine("Exception: " + e);
     }
 
@@ -647,7 +637,7 @@ namespace UnityEngine
         {
             for (var t = from.GetType(); t != typeof(Object) && t != null; t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsInitOnly && !f.IsNotSerialized && Copyable(f.FieldType))
+                    if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute)) && Copyable(f.FieldType))
                         f.SetValue(to, Copy(f.GetValue(from), map));
         }
 

@@ -18,8 +18,6 @@ namespace UnityEngine.SceneManagement
 
         public static void LoadScene(string sceneName) => active = sceneName;
 
-        public static void LoadScene(int sceneBuildIndex) => active = sceneBuildIndex.ToString();
-
         public static Scene GetActiveScene() => new Scene { name = active };
     }
 }
@@ -87,7 +85,5 @@ namespace UnityEngine
         private static readonly JsonSerializerOptions options = new JsonSerializerOptions { IncludeFields = true };
 
         public static T FromJson<T>(string json) => JsonSerializer.Deserialize<T>(json, options);
-
-        public static string ToJson(object obj) => JsonSerializer.Serialize(obj, obj.GetType(), options);
     }
 }

@@ -8,7 +8,6 @@ namespace UnityEngine
         [SerializeField] private RigidbodyType2D _bodyType = RigidbodyType2D.Dynamic;
         [SerializeField] private float _gravityScale = 1;
         private Vector2 _velocity;
-        private float _angularVelocity;
         private bool moving;
         private Vector2 moveTarget;
 
@@ -20,7 +19,6 @@ namespace UnityEngine
         }
         public float gravityScale { get => _gravityScale; set => _gravityScale = value; }
         public Vector2 velocity { get => _velocity; set => _velocity = value; }
-        public float angularVelocity { get => _angularVelocity; set => _angularVelocity = value; }
 
         public Vector2 position
         {
@@ -47,9 +45,6 @@ namespace UnityEngine
             if (_bodyType == RigidbodyType2D.Dynamic)
                 _velocity += Physics2D.gravity * _gravityScale * dt;
             position += _velocity * dt;
-            var e = transform.eulerAngles;
-            e.z += _angularVelocity * dt;
-            transform.eulerAngles = e;
         }
     }
 

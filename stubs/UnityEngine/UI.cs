@@ -36,7 +36,6 @@ namespace UnityEngine.UI
     {
         public string text = "";
         public TextAnchor alignment;
-        public int fontSize = 14;
     }
 
     public class Selectable : MonoBehaviour
