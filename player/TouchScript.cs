@@ -101,7 +101,7 @@ public static class TouchScript
     {
         var s = new StringBuilder();
         var editor = LevelEditorController.Instance;
-        s.AppendLine($"state {editor.currentState}, time scale {Time.timeScale}, camera {Camera.main.transform.position}");
+        s.AppendLine($"state {editor.currentState}, time scale {Time.timeScale}, camera {Camera.main.transform.position}, scene \"{UnityEngine.SceneManagement.SceneManager.GetActiveScene().name}\"");
         foreach (Transform t in Children(editor.shapeRoot))
         {
             var body = t.GetComponent<Rigidbody2D>();

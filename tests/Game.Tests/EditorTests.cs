@@ -44,7 +44,10 @@ public class EditorTests
         Editor.Open();
         var spring = Place(4, 960, 800);
         spring.transform.localEulerAngles = new Vector3(0, 0, 30);
-        Editor.Run("tap 960 800", Mode, Move, "tap 1260 540", Done, Kind, Danger, Play);
+        Place(1, 1400, 500);
+        Editor.Run("tap 960 800", Mode, Move, "tap 1260 540", Done, Kind, Danger, "tap 1700 900", "tap 64 64", "tap 250 300");
+        Place(2, 500, 900);
+        Editor.Run("tap 500 900", "tap 350 275", Play);
         string folder = Editor.Folder;
         Directory.CreateDirectory(Path.Combine(folder, "Draft"));
         File.Copy(Path.Combine(folder, "level0.json"), Path.Combine(folder, "Draft", "level3.json"));
@@ -60,6 +63,8 @@ public class EditorTests
         Assert.NotNull(saved.transform.Find("MoveTrack"));
         Assert.Contains(saved.GetComponent<ShapeController>(), Editor.Controller.generatedShapes);
         Assert.NotNull(Editor.Shape("Ball"));
+        Assert.Equal(new Vector3(4, 0.5f, 0), Editor.Shape("AnchoredSquare").transform.Find("Square").localScale);
+        Assert.Equal(-1, Editor.Shape("GravityZone").GetComponent<GravityZone>().gravityScale);
 
         Editor.Open(ELevelType.Draft, 9, folder);
         Assert.Equal(0, Editor.Controller.shapeRoot.childCount);
