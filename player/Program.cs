@@ -19,7 +19,7 @@ public static class Program
             else
                 script = args[i];
         }
-        string saveFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "LevelEditor");
+        string saveFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "LevelEditor");
         Directory.CreateDirectory(saveFolder);
         Console.WriteLine("save folder: " + saveFolder);
 

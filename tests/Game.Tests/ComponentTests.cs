@@ -66,6 +66,8 @@ public class ComponentTests
         }
         Assert.Equal(new[] { "3", "2", "1" }, shown.Take(3));
         Assert.Equal(3, overs);
+        Assert.Equal("Firehydrant_ci", hydrant.GetComponent<AudioSource>().clip.name);
+        Assert.True(hydrant.GetComponent<AudioSource>().loop);
 
         Input.PressKey(KeyCode.Alpha2);
         Host.Frame();
