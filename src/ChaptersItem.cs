@@ -5,6 +5,5 @@ using System.Collections.Generic;
 /// </summary>
 public class ChaptersItem
 {
-    public int id { get; set; }
     public List<int> levels { get; set; }
 }

@@ -3,5 +3,4 @@
 /// </summary>
 public class LevelsItem
 {
-    public int id { get; set; }
 }

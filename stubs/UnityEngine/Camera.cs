@@ -3,7 +3,6 @@ namespace UnityEngine
 {
     public class Camera : Behaviour
     {
-        public bool orthographic = true;
         public float orthographicSize = 5;
 
         /// <summary>The first enabled camera in the scene tagged "MainCamera", else null.</summary>

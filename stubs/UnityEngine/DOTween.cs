@@ -36,14 +36,12 @@ namespace DG.Tweening
     {
         private static readonly List<Tweener> tweens = new List<Tweener>();
 
-        /// <summary>Removes the target's tweens without completing them; returns how many.</summary>
-        public static int Kill(object target)
+        /// <summary>Removes the target's tweens without completing them.</summary>
+        public static void Kill(object target)
         {
-            List<Tweener> killed = tweens.FindAll(t => t.target == target);
-            foreach (Tweener t in killed)
+            foreach (Tweener t in tweens.FindAll(t => t.target == target))
                 t.killed = true;
             tweens.RemoveAll(t => t.killed);
-            return killed.Count;
         }
 
         internal static Tweener To(object target, Func<float> getter, Action<float> setter, float to, float duration)

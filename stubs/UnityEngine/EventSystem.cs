@@ -31,7 +31,7 @@ namespace UnityEngine.EventSystems
     public class PointerEventData
     {
         public int pointerId;
-        public Vector2 position, delta, pressPosition;
+        public Vector2 position, delta;
         internal GameObject pressed, dragTarget;
         internal bool dragging;
     }
@@ -122,7 +122,7 @@ namespace UnityEngine.EventSystems
                 {
                     e = pointers[touch.fingerId] = new PointerEventData
                     {
-                        pointerId = touch.fingerId, position = touch.position, pressPosition = touch.position,
+                        pointerId = touch.fingerId, position = touch.position,
                         pressed = Raycast(touch.position)
                     };
                     e.dragTarget = e.pressed == null ? null : Target<IDragHandler>(e.pressed);
@@ -152,7 +152,7 @@ namespace UnityEngine.EventSystems
                         continue;
                     }
                     Selectable s = ClickTarget(e.pressed);
-                    if (s == null || !s.interactable || ClickTarget(Raycast(touch.position)) != s)
+                    if (s == null || ClickTarget(Raycast(touch.position)) != s)
                         continue;
                     if (s is Button b)
                         b.onClick.Invoke();

@@ -51,7 +51,6 @@ namespace UnityEngine
     public struct RaycastHit2D
     {
         public Collider2D collider;
-        public Vector2 point;
         public Transform transform => collider != null ? collider.transform : null;
     }
 
@@ -68,7 +67,7 @@ namespace UnityEngine
             foreach (var c in Object.FindObjectsOfType<Collider2D>())
             {
                 if (c.enabled && c.OverlapPoint(origin))
-                    return new RaycastHit2D { collider = c, point = origin };
+                    return new RaycastHit2D { collider = c };
             }
             return new RaycastHit2D();
         }

@@ -8,10 +8,9 @@ namespace UnityEngine
     {
         /// <summary>The sprite's area in its texture, in pixels.</summary>
         public Rect rect { get; internal set; }
-        public float pixelsPerUnit { get; internal set; } = 100;
 
-        /// <summary>The sprite's size in world units.</summary>
-        internal Vector2 UnitSize => new Vector2(rect.width / pixelsPerUnit, rect.height / pixelsPerUnit);
+        /// <summary>The sprite's size in world units, 100 pixels a unit.</summary>
+        internal Vector2 UnitSize => new Vector2(rect.width / 100, rect.height / 100);
     }
 
     public enum SpriteDrawMode { Simple, Sliced, Tiled }

@@ -14,7 +14,7 @@ namespace UnityEngine
     public static class Resources
     {
         /// <summary>The folder Load reads from: the copy of src/Resources beside the build output.</summary>
-        public static string Root = Path.Combine(AppContext.BaseDirectory, "Resources");
+        private static readonly string Root = Path.Combine(AppContext.BaseDirectory, "Resources");
 
         /// <summary>Prefabs by resource path, registered by the start (Host.Prefab).</summary>
         internal static readonly Dictionary<string, GameObject> Prefabs = new Dictionary<string, GameObject>();

@@ -40,8 +40,6 @@ namespace UnityEngine.UI
 
     public class Selectable : MonoBehaviour
     {
-        public bool interactable = true;
-
         public Image image => GetComponent<Image>();
     }
 
