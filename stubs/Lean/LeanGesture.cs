@@ -25,8 +25,10 @@ namespace Lean.Touch
         }
 
         /// <summary>
-        /// Current over last spread of the fingers about their centre, x and y apart (1 on an axis
-        /// whose last spread was nil); zero with fewer than two fingers. No mouse wheel here.
+        /// Current over last spread of the fingers' distances from their centre, on each axis along
+        /// which they were spread (1 on an axis whose last spread was nil), so a turn alone gives
+        /// (1, 1): a change under a hundredth of a pixel is taken for rounding. Zero with fewer than
+        /// two fingers. No mouse wheel here.
         /// </summary>
         public static Vector2 GetPinchScaleVector(List<LeanFinger> fingers, float wheelSensitivity = 0)
         {
@@ -34,15 +36,16 @@ namespace Lean.Touch
                 return Vector2.zero;
             Vector2 center = Center(fingers, false);
             Vector2 lastCenter = Center(fingers, true);
-            float x = 0, y = 0, lastX = 0, lastY = 0;
+            float spread = 0, lastSpread = 0, lastX = 0, lastY = 0;
             foreach (LeanFinger f in fingers)
             {
-                x += Mathf.Abs(f.ScreenPosition.x - center.x);
-                y += Mathf.Abs(f.ScreenPosition.y - center.y);
+                spread += (f.ScreenPosition - center).magnitude;
+                lastSpread += (f.LastScreenPosition - lastCenter).magnitude;
                 lastX += Mathf.Abs(f.LastScreenPosition.x - lastCenter.x);
                 lastY += Mathf.Abs(f.LastScreenPosition.y - lastCenter.y);
             }
-            return new Vector2(lastX < 0.001f ? 1 : x / lastX, lastY < 0.001f ? 1 : y / lastY);
+            float ratio = Mathf.Abs(spread - lastSpread) < 0.01f ? 1 : spread / lastSpread;
+            return new Vector2(lastX < 0.001f ? 1 : ratio, lastY < 0.001f ? 1 : ratio);
         }
 
         /// <summary>

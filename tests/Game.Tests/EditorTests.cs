@@ -154,7 +154,13 @@ public class EditorTests
     public void APinchResizesEachShapeWithItsOwnScaler()
     {
         Editor.Open();
-        Editor.Run("tap 250 300");
+        var square = Place(0, 960, 400);
+        Editor.Run("pinch 960 400 40 400");
+        Assert.Equal(5, square.transform.localScale.x, 2);
+        Editor.Run("pinch 960 400 400 10");
+        Assert.Equal(0.5f, square.transform.localScale.x, 2);
+
+        Editor.Run("tap 1500 900", "tap 64 64", "tap 250 300");
         var zone = Place(2, 700, 700);
         var conveyer = Place(1, 1200, 700);
         Editor.Run("pinch 700 700 40 80");
@@ -167,12 +173,15 @@ public class EditorTests
     }
 
     [Fact]
-    public void ATwistRotatesTheShape()
+    public void ATwistRotatesTheShapeAndKeepsItsSize()
     {
         Editor.Open();
         var square = Place(0, 700, 700);
-        Editor.Run("twist 700 700 45");
+        var spring = Place(4, 1200, 400);
+        Editor.Run("twist 700 700 45", "twist 1200 400 30");
         Assert.Equal(45, square.transform.eulerAngles.z, 1);
+        Assert.Equal(new Vector2(1, 1), (Vector2)square.transform.localScale);
+        Assert.Equal(2, spring.transform.Find("Square").GetComponent<SpriteRenderer>().size.x);
     }
 
     [Fact]

@@ -1,4 +1,3 @@
-// Small stand-in for the Lean Touch asset package, written from this project's callers.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -27,7 +26,8 @@ namespace Lean.Touch
 
         /// <summary>
         /// Multiplies localScale by the pinch: uniform where the aspect ratio is fixed (the axis that
-        /// changed more wins), never on a fixed axis, other axes within min and max scale when max is set.
+        /// changed more wins), never on a fixed axis; on other axes the size on the board (with the parent's
+        /// scale, as under LeanRoot) stays within min and max scale when max is set.
         /// </summary>
         protected virtual void Update()
         {
@@ -38,15 +38,15 @@ namespace Lean.Touch
             float x = pinch.x, y = pinch.y;
             if (shapeController.isAspectRatioFixed)
                 x = y = Mathf.Abs(x - 1) > Mathf.Abs(y - 1) ? x : y;
-            Vector3 scale = transform.localScale;
-            transform.localScale = new Vector3(shapeController.isScaleXFixed ? scale.x : Clamped(scale.x * x),
-                shapeController.isScaleYFixed ? scale.y : Clamped(scale.y * y), scale.z);
+            Vector3 scale = transform.localScale, parent = transform.parent.lossyScale;
+            transform.localScale = new Vector3(shapeController.isScaleXFixed ? scale.x : Clamped(scale.x * x, parent.x),
+                shapeController.isScaleYFixed ? scale.y : Clamped(scale.y * y, parent.y), scale.z);
         }
 
-        float Clamped(float scale)
+        float Clamped(float scale, float parentScale)
         {
             if (shapeController.maxScale > 0)
-                return Mathf.Clamp(scale, shapeController.minScale, shapeController.maxScale);
+                return Mathf.Clamp(scale * parentScale, shapeController.minScale, shapeController.maxScale) / parentScale;
             return scale;
         }
 
