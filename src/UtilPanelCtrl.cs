@@ -467,7 +467,7 @@ public class UtilPanelCtrl : MonoBehaviour
 
     void SetToggleIsOn(Transform tran, int index)
     {
-        var toggles = tran.GetComponentsInChildren<Toggle>();
+        var toggles = tran.GetComponentsInChildren<Toggle>(true);
         for (int i = 0; i < toggles.Length; i++)
         {
             // Changing isOn raises onValueChanged, so this also runs the mode and kind handlers

@@ -1,4 +1,6 @@
-// Stands in for the engine's UnityEngine.UI: graphics (Image, Text), Button, Toggle, Slider and HorizontalLayoutGroup.
+// Stands in for the engine's UnityEngine.UI: graphics (Image, Text), Button, Toggle, ToggleGroup, Slider and HorizontalLayoutGroup.
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 
@@ -55,10 +57,25 @@ namespace UnityEngine.UI
         public class ToggleEvent : UnityEvent<bool> { }
 
         [SerializeField] private bool m_IsOn;
+        private ToggleGroup m_Group;
 
         public ToggleEvent onValueChanged { get; set; } = new ToggleEvent();
 
-        /// <summary>A new value raises onValueChanged; setting the same value does nothing.</summary>
+        public ToggleGroup group
+        {
+            get => m_Group;
+            set
+            {
+                m_Group?.toggles.Remove(this);
+                m_Group = value;
+                m_Group?.toggles.Add(this);
+            }
+        }
+
+        /// <summary>
+        /// A new value raises onValueChanged; setting the same value does nothing. While this toggle and its group
+        /// are active, turning on turns the group's others off first, and the group's only toggle on stays on.
+        /// </summary>
         public bool isOn
         {
             get => m_IsOn;
@@ -67,9 +84,22 @@ namespace UnityEngine.UI
                 if (m_IsOn == value)
                     return;
                 m_IsOn = value;
-                onValueChanged.Invoke(value);
+                if (m_Group != null && m_Group.isActiveAndEnabled && isActiveAndEnabled && (m_IsOn || !m_Group.toggles.Any(t => t.m_IsOn)))
+                {
+                    m_IsOn = true;
+                    foreach (Toggle t in m_Group.toggles.ToList())
+                        if (t != this)
+                            t.isOn = false;
+                }
+                onValueChanged.Invoke(m_IsOn);
             }
         }
+    }
+
+    /// <summary>Its toggles are a radio group: one on at a time, and switching off the one on is not allowed.</summary>
+    public class ToggleGroup : MonoBehaviour
+    {
+        internal readonly List<Toggle> toggles = new List<Toggle>();
     }
 
     /// <summary>A press or drag on the slider sets the value where the finger is along its width.</summary>

@@ -10,7 +10,7 @@ using Xunit;
 /// <summary>The editor's jobs, played through the start's scene and touch script (screen 1920 x 1080, 108 pixels a unit).</summary>
 public class EditorTests
 {
-    const string Mode = "tap 350 235", Kind = "tap 350 115", Gravity = "tap 700 175", Move = "tap 870 175", Rotate = "tap 1040 175";
+    const string Mode = "tap 350 235", Kind = "tap 350 115", Static = "tap 530 175", Gravity = "tap 700 175", Move = "tap 870 175", Rotate = "tap 1040 175";
     const string Danger = "tap 1400 175", Interval = "tap 1570 175", Done = "tap 960 440", Play = "tap 1635 1020", Edit = "tap 1465 1020";
 
     /// <summary>Drags palette item number index of the current tab to the screen point and returns the new shape.</summary>
@@ -225,7 +225,7 @@ public class EditorTests
     }
 
     [Fact]
-    public void ModesSetTheBodyThePathAndTheRotation()
+    public void ModesAreOneAtATimeAndSetTheBodyThePathAndTheRotation()
     {
         Editor.Open();
         var square = Place(0, 700, 700);
@@ -246,21 +246,26 @@ public class EditorTests
         Assert.Equal(Editor.World(900, 1000).y, move.end.y, 3);
         Assert.Equal(square.transform.position, move.start);
 
-        Editor.Run(Mode, Move, Mode, Rotate, Done);
+        Editor.Run(Mode, Static);
         Assert.Null(square.GetComponent<CustomTranslate>());
         Assert.Null(square.transform.Find("MoveTrack"));
-        Assert.NotNull(square.GetComponent<RotateAnimation>());
-        Editor.Run(Mode, Rotate);
+        Assert.Equal(RigidbodyType2D.Static, body.bodyType);
+        Assert.Equal("Static", Label("EditPanel/UtilPanel/ModeNode/ModeButton").text);
+        Editor.Run(Mode, Rotate, Done, Mode, Gravity);
         Assert.Null(square.GetComponent<RotateAnimation>());
+        Assert.Equal(RigidbodyType2D.Dynamic, body.bodyType);
 
         Editor.Run("tap 1500 900", "tap 64 64", "tap 250 300");
         var laser = Place(0, 1200, 700);
         Editor.Run("tap 1200 700", Mode, Gravity);
+        Assert.Equal(RigidbodyType2D.Dynamic, laser.GetComponent<Rigidbody2D>().bodyType);
         Assert.Equal(Color.white, laser.GetComponentInChildren<SpriteRenderer>().color);
+        Editor.Run(Mode, Static, "tap 700 700", Mode);
+        Assert.Equal(new[] { "Gravity" }, Editor.Ui("EditPanel/UtilPanel/ModeToggles").GetComponentsInChildren<Toggle>().Where(t => t.isOn).Select(t => t.name));
     }
 
     [Fact]
-    public void KindsSetTheTagAndTheInterval()
+    public void KindsAreOneAtATimeAndSetTheTagAndTheInterval()
     {
         Editor.Open();
         var square = Place(0, 700, 700);
@@ -271,9 +276,11 @@ public class EditorTests
         Editor.Run(Kind, Interval, Done);
         Assert.NotNull(square.GetComponent<DangerChangeable>());
         Assert.StartsWith("DangerInterval", Label("EditPanel/UtilPanel/ModeNode/KindButton").text);
+        Editor.Run(Kind, Danger);
+        Assert.Equal("Danger", square.tag);
+        Assert.Null(square.GetComponent<DangerChangeable>());
         Editor.Run(Kind, "tap 1230 175");
         Assert.Equal("Untagged", square.tag);
-        Assert.Null(square.GetComponent<DangerChangeable>());
     }
 
     [Fact]
