@@ -156,8 +156,8 @@ public class PlayHUD: MonoBehaviour
             {
                 foreach(Touch touch in Input.touches)
                 {
-                    if(Input.GetTouch(touch.fingerId).phase == TouchPhase.Ended ||
-                        Input.GetTouch(touch.fingerId).phase == TouchPhase.Canceled && !EventSystem.current.IsPointerOverGameObject(touch.fingerId))
+                    if((Input.GetTouch(touch.fingerId).phase == TouchPhase.Ended ||
+                        Input.GetTouch(touch.fingerId).phase == TouchPhase.Canceled) && !EventSystem.current.IsPointerOverGameObject(touch.fingerId))
                     {
                         Time.timeScale = 1;
                         EventDispatcher.DispatchEvent(AppEventType.WAKE_UP_GAME);

@@ -100,7 +100,20 @@ namespace UnityEngine.EventSystems
         {
             if (target != null)
                 foreach (T h in Handlers<T>(target))
-                    handle(h);
+                    Execute(() => handle(h));
+        }
+
+        /// <summary>Runs a UI handler; an exception it throws is logged and the frame goes on.</summary>
+        private static void Execute(Action handle)
+        {
+            try
+            {
+                handle();
+            }
+            catch (Exception e)
+            {
+                Debug.LogException(e);
+            }
         }
 
         /// <summary>
@@ -155,9 +168,9 @@ namespace UnityEngine.EventSystems
                     if (s == null || ClickTarget(Raycast(touch.position)) != s)
                         continue;
                     if (s is Button b)
-                        b.onClick.Invoke();
+                        Execute(b.onClick.Invoke);
                     else
-                        ((Toggle)s).isOn = !((Toggle)s).isOn;
+                        Execute(() => ((Toggle)s).isOn = !((Toggle)s).isOn);
                 }
             }
         }

@@ -89,12 +89,17 @@ public class EditorTests
     public void ThePaletteScrollsAndSpringsBack()
     {
         Editor.Open();
-        var panel = (RectTransform)Editor.Ui("EditPanel/Palette/Viewport/TabPanels").transform.GetChild(0);
+        var panels = Editor.Ui("EditPanel/Palette/Viewport/TabPanels").transform;
+        var panel = (RectTransform)panels.GetChild(0);
         Editor.Run("drag 755 125 555 125 10", "wait 30");
-        Assert.Equal(900 - panel.rect.width, panel.anchoredPosition.x, 1);
+        Assert.Equal(800 - panel.rect.width, panel.anchoredPosition.x, 1);
         Editor.Run("drag 600 125 900 125 10", "wait 30");
         Assert.Equal(0, panel.anchoredPosition.x, 1);
         Assert.Equal(2, Editor.Controller.shapeRoot.childCount);
+
+        var second = (RectTransform)panels.GetChild(1);
+        Editor.Run("tap 250 300", "drag 415 125 315 125", "wait 60");
+        Assert.InRange(second.anchoredPosition.x, 800 - second.rect.width, 0);
     }
 
     [Fact]
@@ -208,11 +213,13 @@ public class EditorTests
     {
         Editor.Open();
         var square = Place(0, 700, 700);
-        Editor.Run("tap 700 700", "tap 1500 800");
+        Editor.Run("tap 700 700", Mode, Move, "tap 1500 800");
         Assert.Null(Editor.Controller.selectedShape);
         Assert.False(square.GetComponent<ShapeController>().outline.activeSelf);
         Assert.False(Editor.Ui("EditPanel/UtilPanel").activeSelf);
         Assert.True(Editor.Ui("EditPanel/ShowPalette").activeSelf);
+        Editor.Run(Done);
+        Assert.False(Editor.Ui("ValueSettingPanel").activeSelf);
     }
 
     [Fact]
@@ -352,7 +359,7 @@ public class EditorTests
         Editor.Open();
         var square = Place(0, 700, 700);
         Editor.Run("tap 700 700", Mode, Move, Done, Play, "tap 1500 900", "wait 20");
-        Editor.Run("tap 1805 1020");
+        Editor.Run("tap 1805 1020", "tap 1805 1020");
         var rebuilt = Editor.Shape("Square");
         Assert.Equal(Editor.World(700, 700), rebuilt.transform.position);
         Assert.False(rebuilt.transform.Find("MoveTrack").gameObject.activeSelf);
