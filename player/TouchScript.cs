@@ -107,7 +107,7 @@ public static class TouchScript
             var body = t.GetComponent<Rigidbody2D>();
             s.Append($"shape {t.name} at {t.position} rot {t.eulerAngles.z:0.#} scale {t.localScale} tag {t.tag} body {body?.bodyType}");
             foreach (var r in t.GetComponentsInChildren<SpriteRenderer>().Where(r => r.name != "Outline"))
-                s.Append($" size {r.size}");
+                s.Append($" size {r.size} order {r.sortingOrder}");
             if (t.GetComponent<CustomTranslate>() is CustomTranslate move)
                 s.Append($" Move {move.speedLevel} from {move.start} to {move.end}");
             if (t.GetComponent<RotateAnimation>() is RotateAnimation rotate)

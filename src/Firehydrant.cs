@@ -57,6 +57,7 @@ public class Firehydrant : MonoBehaviour, IWakeUpHandler
     public void Play()
     {
         bl_Play = true;
+        timer = 3.9f;
         PlaySound();
         foreach (var ps in _particleSystems)
             ps.Play();
@@ -65,6 +66,8 @@ public class Firehydrant : MonoBehaviour, IWakeUpHandler
     public void Stop()
     {
         bl_Play = false;
+        audio.Stop();
+        CancelInvoke("PlayCiAudio");
         foreach (var ps in _particleSystems)
             ps.Stop();
     }

@@ -74,7 +74,7 @@ public class FunctionMode:MonoBehaviour
         switch(btc.id)
         {
             case 0:
-                GravityZone gravityZone = obj.GetComponent<GravityZone>();
+                GravityZone gravityZone = obj.GetComponent<GravityZone>() == null ? obj.AddComponent<GravityZone>() : obj.GetComponent<GravityZone>();
                 // x - 2x negates the scale, for example 9.8 becomes -9.8 and back; a zero scale
                 // stays zero.
                 gravityZone.gravityScale = gravityZone.gravityScale - gravityZone.gravityScale * 2;

@@ -64,9 +64,9 @@ public class LeanScaleNet : LeanScale
     {
         Debug.Log(scale.x + "," + scale.y);
         // Each axis is multiplied by its own ratio. For example, (8, 4) with a pinch of (1.5, 1)
-        // becomes (12, 4). No min/max clamp is applied here.
-        float width = this.scale.x * scale.x;
-        float height = this.scale.y * scale.y;
+        // becomes (12, 4). Each axis is clamped to the min and max scale.
+        float width = Mathf.Clamp(this.scale.x * scale.x, shapeController.minScale, shapeController.maxScale);
+        float height = Mathf.Clamp(this.scale.y * scale.y, shapeController.minScale, shapeController.maxScale);
         // Fractional sizes are stored so slow pinches still accumulate. The net itself only
         // receives floored whole units.
         this.scale = new Vector2(width, height);

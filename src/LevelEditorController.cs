@@ -489,7 +489,7 @@ public partial class LevelEditorController : MonoBehaviour, IBeginDragHandler, I
     {
         shapeFunctionConfig = new Dictionary<string, List<string>>();
         TextAsset ta = Resources.Load<TextAsset>("SerializableFile/" + "ShapeFunctionConfig");
-        string[] configString = ta.text.Split('\n');
+        string[] configString = ta.text.Split(new[] { '\r', '\n' }, System.StringSplitOptions.RemoveEmptyEntries);
         foreach (string line in configString)
         {
             string boardName = line.Split('=')[0].TrimEnd(' ');

@@ -494,17 +494,16 @@ public class ShapeController : MonoBehaviour
     }
 
     /// <summary>
-    /// Only one shape is highlighted at a time: the previous one's outline is hidden and this
-    /// shape's orders are raised.
+    /// Only one shape is highlighted at a time: the previous one's outline is hidden and its orders
+    /// reset, and this shape's orders are raised.
     /// </summary>
     void SetShapeOutline()
     {
         if (LevelEditorController.Instance.selectedShape != null && LevelEditorController.Instance.selectedShape.outline != null)
         {
-            for (int i = 0; i < renderers.Count; i++)
+            for (int i = 0; i < LevelEditorController.Instance.selectedShape.renderers.Count; i++)
             {
-                // This resets this shape's own renderers, not the previous selection's.
-                renderers[i].sortingOrder = defaultSortingOrder[i];
+                LevelEditorController.Instance.selectedShape.renderers[i].sortingOrder = LevelEditorController.Instance.selectedShape.defaultSortingOrder[i];
             }
             LevelEditorController.Instance.selectedShape.outline.SetActive(false);
         }

@@ -97,8 +97,8 @@ public class UtilPanelCtrl : MonoBehaviour
             else
             {
                 // While the pointer is held on the same shape, its move path follows the shape and
-                // the drag handle.
-                if (Input.GetMouseButton(0))
+                // the drag handle; the release frame shrinks the handle back.
+                if (Input.GetMouseButton(0) || Input.GetMouseButtonUp(0))
                 {
                     SetLinePosiotion();
                 }

@@ -176,6 +176,7 @@ namespace UnityEngine
                 c.done = true;
         }
         public void Invoke(string methodName, float time) => Host.invokes.Add((this, methodName, Time.time + time));
+        public void CancelInvoke(string methodName) => Host.invokes.RemoveAll(i => i.owner == this && i.method == methodName);
     }
 
     /// <summary>Position, z rotation and scale relative to the parent; the world pose composes the parents'.</summary>
@@ -356,6 +357,7 @@ namespace UnityEngine
         public static Vector3 mousePosition => lastMouse;
         public static bool GetMouseButton(int button) => button == 0 && current.Length > 0 && current[0].phase != TouchPhase.Ended;
         public static bool GetMouseButtonDown(int button) => button == 0 && current.Length > 0 && current[0].phase == TouchPhase.Began;
+        public static bool GetMouseButtonUp(int button) => button == 0 && current.Length > 0 && current[0].phase == TouchPhase.Ended;
         public static bool GetKeyDown(KeyCode key) => keysNow.Contains(key);
     }
 

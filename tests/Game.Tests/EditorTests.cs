@@ -136,6 +136,7 @@ public class EditorTests
         Assert.False(Editor.Ui("EditPanel/UtilPanel/FunctionNode").activeSelf);
 
         Editor.Run("tap 1200 700");
+        Assert.Equal(controller.defaultSortingOrder[0], laser.GetComponentInChildren<SpriteRenderer>().sortingOrder);
         Assert.True(Editor.Ui("EditPanel/UtilPanel/FunctionNode/GravityButton").activeSelf);
         Assert.False(Editor.Ui("EditPanel/UtilPanel/FunctionNode/ConveyerButton").activeSelf);
         Assert.False(Editor.Ui("EditPanel/UtilPanel/ModeNode").activeSelf);
@@ -164,6 +165,8 @@ public class EditorTests
         Assert.Equal(5, square.transform.localScale.x, 2);
         Editor.Run("pinch 960 400 400 10");
         Assert.Equal(0.5f, square.transform.localScale.x, 2);
+        Editor.Run("tap 1500 900", "tap 64 64", "drag 755 125 555 125 10", "wait 30", "drag 705 125 960 800", "pinch 960 800 400 40");
+        Assert.Equal(1, Editor.Shape("Net").GetComponent<SpriteRenderer>().size.x);
 
         Editor.Run("tap 1500 900", "tap 64 64", "tap 250 300");
         var zone = Place(2, 700, 700);
@@ -252,6 +255,7 @@ public class EditorTests
         Assert.Equal(Editor.World(900, 1000).x, move.end.x, 3);
         Assert.Equal(Editor.World(900, 1000).y, move.end.y, 3);
         Assert.Equal(square.transform.position, move.start);
+        Assert.Equal(1.5f, Singleton<SaveDateCtrl>.Instance.shapeLineDic[square].GetComponent<CircleCollider2D>().radius);
 
         Editor.Run(Mode, Static);
         Assert.Null(square.GetComponent<CustomTranslate>());
