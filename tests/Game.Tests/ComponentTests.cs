@@ -146,15 +146,15 @@ public class ComponentTests
     }
 
     [Fact]
-    public void MShapesItsColliderAsARingSector()
+    public void RingSectorColliderTakesTheOutlineOfItsAnglesAndRadii()
     {
         World();
         var sector = new GameObject("Sector", typeof(PolygonCollider2D));
-        var m = sector.AddComponent<m>();
-        Set(m, "_angleStart", 0);
-        Set(m, "_angleEnd", 90);
-        Set(m, "_R_inside", 1f);
-        Set(m, "_R_outside", 2f);
+        var ring = sector.AddComponent<RingSectorCollider>();
+        Set(ring, "_angleStart", 0);
+        Set(ring, "_angleEnd", 90);
+        Set(ring, "_R_inside", 1f);
+        Set(ring, "_R_outside", 2f);
         Host.Frame();
         var collider = sector.GetComponent<PolygonCollider2D>();
         Assert.Equal(19 + 10, collider.points.Length);

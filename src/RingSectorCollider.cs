@@ -5,7 +5,7 @@ using UnityEngine;
 /// 自个测试用
 /// </summary>
 [ExecuteInEditMode]
-public class m : MonoBehaviour
+public class RingSectorCollider : MonoBehaviour
 {
     [SerializeField, Range(0, 360)] private int _angleStart;
     [SerializeField, Range(0, 360)] private int _angleEnd;
