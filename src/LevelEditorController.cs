@@ -87,7 +87,7 @@ public partial class LevelEditorController : MonoBehaviour, IBeginDragHandler, I
         string prefabPath = "Prefabs/Base/" + "Ball";
         string targetPath = "Prefabs/Base/" + "Target";
         GameObject ball = Resources.Load<GameObject>(prefabPath);
-        GameObject freshBall = (GameObject)Instantiate(ball);
+        GameObject freshBall = Instantiate(ball);
         Ball ballc = ball.GetComponent<Ball>();
         // The prefab asset, not the instance, becomes the outline source, matching how items
         // dropped from the palette are set up.
@@ -95,13 +95,13 @@ public partial class LevelEditorController : MonoBehaviour, IBeginDragHandler, I
         ballController.outlinePrefab = ball;
 
         GameObject targetPrefab = Resources.Load<GameObject>(targetPath);
-        GameObject freshTarget = (GameObject)Instantiate(targetPrefab);
+        GameObject freshTarget = Instantiate(targetPrefab);
         Targeter target = targetPrefab.GetComponent<Targeter>();
         ShapeController targetController = freshTarget.AddComponent<ShapeController>();
         targetController.outlinePrefab = targetPrefab;
 
         // Ball and target sit 6 world units apart at the same height, at x = -3 and x = 3.
-        Vector3 ballPos = new Vector3(0f - 3f, 3f, 0);
+        Vector3 ballPos = new Vector3(-3f, 3f, 0);
         Vector3 targetPos = new Vector3(3f, 3f, 0);
 
         freshBall.transform.SetParent(shapeRoot);

@@ -451,11 +451,9 @@ public class ShapeController : MonoBehaviour
     /// </summary>
     public void OnShapeSelecting(LeanFinger finger)
     {
-        Vector3 tempScreenPoint = finger.ScreenPosition;
-
         if (!CheckIfBallOrGoal)
         {
-            LevelEditorController.Instance.CheckOnBin(tempScreenPoint);
+            LevelEditorController.Instance.CheckOnBin(finger.ScreenPosition);
         }
     }
 
@@ -473,8 +471,7 @@ public class ShapeController : MonoBehaviour
 
         if (!CheckIfBallOrGoal)
         {
-            Vector3 tempScreenPoint = finger.ScreenPosition;
-            LevelEditorController.Instance.CheckDelete(tempScreenPoint, this);
+            LevelEditorController.Instance.CheckDelete(finger.ScreenPosition, this);
         }
 
         // LeanRoot is reset to identity after the shape leaves, so the next selection starts from

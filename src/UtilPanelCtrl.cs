@@ -272,7 +272,7 @@ public class UtilPanelCtrl : MonoBehaviour
     {
         // Strips the "(Clone)" suffix so, for example, "Laser(Clone)" matches "Laser" in
         // SpecialShapesList. Listed shapes are never recoloured.
-        string shapeName = (LevelEditorController.Instance.selectedShape.name.Split('(')[0]);
+        string shapeName = LevelEditorController.Instance.selectedShape.name.Split('(')[0];
         if (Singleton<SaveDateCtrl>.Instance.SpecialShapesList.Contains(shapeName))
         {
             return;
@@ -295,7 +295,7 @@ public class UtilPanelCtrl : MonoBehaviour
     void SetSpriteRenderer(Color color)
     {
         // Uses the root renderer if there is one, otherwise every child renderer.
-        if ((cureentObj.GetComponent<SpriteRenderer>() != null))
+        if (cureentObj.GetComponent<SpriteRenderer>() != null)
         {
             cureentObj.GetComponent<SpriteRenderer>().color = color;
         }
