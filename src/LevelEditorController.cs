@@ -542,7 +542,7 @@ public partial class LevelEditorController : MonoBehaviour, IBeginDragHandler, I
                 //检测射线没有碰撞物体时允许控制镜头
                 if (!CheckIfOnGeneratedShapes(Input.GetTouch(0).position))
                 {
-                    if (!shapeSelectorRect.gameObject.activeSelf || Input.GetTouch(0).position.y > 350)
+                    if (!shapeSelectorRect.gameObject.activeSelf || Input.GetTouch(0).position.y > selectorHeight)
                     {
                         Debug.Log("start drag camera.");
                         isDraggingCamera = true;

@@ -34,14 +34,13 @@ namespace DraviVik
 
         public bool IsFaceBook()
         {
-            // Network code 1 means Facebook and 2 means AdMob; any other value matches neither
-            // check.
-            return this.ad_network == 1;
+            // Facebook's network is AudienceNetwork; any other value matches neither check.
+            return this.ad_network == (int)ADNetworkType.AudienceNetwork;
         }
 
         public bool IsAdmob()
         {
-            return this.ad_network == 2;
+            return this.ad_network == (int)ADNetworkType.Admob;
         }
     }
 }
